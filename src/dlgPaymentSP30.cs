@@ -297,6 +297,11 @@ namespace quavidex
             }
         }
 
+		private void writeMessageToFile(string message)
+		{
+			File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dlgPaymentSP30.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
+		}
+
 		private string saveSignatureFile()
 		{
 			try

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace quavidex
+{
+	public partial class WaitForm : Form
+	{
+		public WaitForm()
+		{
+			InitializeComponent();
+		}
+	}
+}
