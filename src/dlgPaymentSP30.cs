@@ -388,6 +388,7 @@ namespace quavidex
 				emvTSI = "";
 				emvTVR = "";
 				PLEntryMode = "";
+				SignStatus = "";
 
 				string[] items1 = parData.Split(new string[] { "<PLNameOnCard>" }, StringSplitOptions.None);
 				// A missing name tag only empties the name. Any other missing tag throws into the
@@ -445,6 +446,11 @@ namespace quavidex
 				items = parData.Split(new string[] { "<EDCTYPE>" }, StringSplitOptions.None);
 				item = items[1].Split(new string[] { "</EDCTYPE>" }, StringSplitOptions.None);
 				edcType = item[0];
+
+				//Sign Status
+				items = parData.Split(new string[] { "<SIGNSTATUS>" }, StringSplitOptions.None);
+				item = items[1].Split(new string[] { "</SIGNSTATUS>" }, StringSplitOptions.None);
+				SignStatus = item[0];
 
 				// The EMV tags (TC, TVR, AID, TSI, ATC, label) are read only for entry mode "4".
 				// Other modes return here with those fields empty.
