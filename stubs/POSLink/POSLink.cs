@@ -18,7 +18,7 @@ namespace POSLink
 	{
 		public string DestIP { get; set; }
 		public string DestPort { get; set; }
-		public string TimeOut { get; set; } = "-1";
+		public string TimeOut { get; set; }
 		public string CommType { get; set; }
 		public string SerialPort { get; set; }
 		public string BaudRate { get; set; }
@@ -126,7 +126,7 @@ namespace POSLink
 		private TcpClient client;
 		private int reportedStatus = -1;
 
-		public CommSetting CommSetting { get; set; } = new CommSetting();
+		public CommSetting CommSetting { get; set; }
 		public PaymentResponse PaymentResponse { get; private set; }
 		public ManageResponse ManageResponse { get; private set; }
 
@@ -149,9 +149,9 @@ namespace POSLink
 		public ProcessTransResult ProcessTrans()
 		{
 			ProcessTransResult result = new ProcessTransResult();
-			int timeOut = int.Parse(CommSetting.TimeOut);
 			try
 			{
+				int timeOut = int.Parse(CommSetting.TimeOut);
 				using (client = new TcpClient())
 				{
 					if (!client.ConnectAsync(CommSetting.DestIP, int.Parse(CommSetting.DestPort)).Wait(timeOut))
@@ -185,7 +185,9 @@ namespace POSLink
 			catch (Exception e)
 			{
 				SocketException socketError = e.GetBaseException() as SocketException;
-				result.Code = socketError != null && socketError.SocketErrorCode == SocketError.TimedOut ? ProcessTransResultCode.TimeOut : ProcessTransResultCode.ERROR;
+				// A wait that ran out is TimedOut, or WouldBlock for a receive under Mono.
+				bool timedOut = socketError != null && (socketError.SocketErrorCode == SocketError.TimedOut || socketError.SocketErrorCode == SocketError.WouldBlock);
+				result.Code = timedOut ? ProcessTransResultCode.TimeOut : ProcessTransResultCode.ERROR;
 				result.Msg = e.GetBaseException().Message;
 			}
 			finally
