@@ -202,7 +202,7 @@ namespace quavidex
 							CCResult.AuthCode = response.AuthCode;
 							CCResult.RefNo = response.RefNum;
 							CCResult.TransactionDate = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
-							CCResult.Amount = string.Format("{0:0.00}", Convert.ToDecimal(response.RequestedAmount) * 0.01m);
+							CCResult.Amount = string.Format("{0:0.00}", approvedAmt);
 							CCResult.Message = response.Message;
 							CCResult.PLEntry = PLEntryMode;
 							CCResult.EDCType = edcType;
@@ -222,7 +222,7 @@ namespace quavidex
 						  	Approval = true;
         					AuthCode = response.AuthCode;
 
-        					ProcessedTotal = Convert.ToDecimal(response.RequestedAmount) * 0.01m;
+        					ProcessedTotal = approvedAmt;
 
 
 							// The signature image is fetched only when SignStatus is "1". If any

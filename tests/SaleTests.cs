@@ -105,7 +105,8 @@ public class SaleTests : IDisposable
 
 		Assert.Equal(DialogResult.OK, dialog.DialogResult);
 		Assert.Equal("30.00", dialog.CCResult.partialPaymentAmount);
-		Assert.Equal("50.00", dialog.CCResult.Amount);
+		Assert.Equal("30.00", dialog.CCResult.Amount);
+		Assert.Equal(30.00m, dialog.ProcessedTotal);
 	}
 
 	[Fact]
