@@ -134,7 +134,7 @@ namespace quavidex
 
         /// <summary>
         /// Runs on a worker thread started by the charge handlers. It blocks in ProcessTrans until
-        /// the terminal answers and then sets the dialog's result.
+        /// the terminal answers and then sets the dialog's result on the dialog's thread.
         /// </summary>
         private void Run1()
         {
@@ -144,6 +144,8 @@ namespace quavidex
         		myDelegate1 load = new myDelegate1(threadTrans);
         		result = pg.ProcessTrans();
 			    Invoke(load);
+			    // The answer is handled on the dialog's thread, which owns its controls and result.
+			    Invoke((MethodInvoker)delegate {
 
 			    lblMessage.Visible = false;
 
@@ -288,6 +290,7 @@ namespace quavidex
 			    // outcome path before the dialog closes.
 			    process2.Abort();
 			    Close();
+			    });
             }
             catch (Exception e)
             {
@@ -681,8 +684,8 @@ namespace quavidex
 
 			try
 			{
-				// Turned off because Run1 and Run2 touch controls and DialogResult from worker
-				// threads.
+				// Turned off because Run2's status messages and Run1's exception message are shown
+				// over the dialog from worker threads.
 				CheckForIllegalCrossThreadCalls = false;
 
 				waitform_sample1.Info0.Text = "POSLink Is Processing, Please Wait";

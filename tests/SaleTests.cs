@@ -22,6 +22,7 @@ public class SaleTests : IDisposable
 
 	readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 	readonly List<string> messages = new List<string>();
+	bool changedOffUiThread;
 	Process terminal;
 
 	/// <summary>
@@ -40,6 +41,8 @@ public class SaleTests : IDisposable
 		}
 		File.Delete(Log);
 		dlgPaymentSP30 dialog = new dlgPaymentSP30 { Total = total, IPAddress = "127.0.0.1", PortNo = port.ToString(), ImagePath = folder };
+		Thread uiThread = Thread.CurrentThread;
+		dialog.Controls.Find("lblMessage", true)[0].VisibleChanged += (sender, e) => changedOffUiThread |= Thread.CurrentThread != uiThread;
 		// Message boxes of earlier sales stay open under Mono, whose aborted threads leave their windows.
 		List<Form> seen = Application.OpenForms.Cast<Form>().ToList();
 		bool closed = false;
@@ -96,6 +99,7 @@ public class SaleTests : IDisposable
 		Assert.Null(result.SignatureBlob);
 		Assert.Equal(new[] { ": Ready for swipe card/input account." }, messages);
 		Assert.Equal(new[] { "Processing amount of 12.34", "Responded!", "With 'OK': " + dialog.AuthCode }, LogLines());
+		Assert.False(changedOffUiThread);
 	}
 
 	[Fact]
