@@ -18,7 +18,7 @@ namespace quavidex
 		string chargeUsingTokenURL="https://secure.suregate.net/ws/cardsafe.asmx/ProcessCreditCard?";
 
 		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-		WaitForm waitform_sample1 = new WaitForm();
+		WaitForm waitForm = new WaitForm();
 		PosLink pg = new PosLink();
 		ProcessTransResult result = new ProcessTransResult();
 		Thread process2;
@@ -97,7 +97,7 @@ namespace quavidex
 		private string emvAID;
 		private string emvTSI;
 		private string emvATC;
-		private string appLaB;
+		private string appLabel;
 		private string SignStatus;
 		private string CVM;
 
@@ -296,7 +296,7 @@ namespace quavidex
             {
                 MessageBox.Show(this, e.ToString());
                 process2.Abort();
-                waitform_sample1.Close();
+                waitForm.Close();
             }
         }
 
@@ -384,7 +384,7 @@ namespace quavidex
 			try
 			{
 				nameOnCard = "";
-				appLaB = "";
+				appLabel = "";
 				emvAID = "";
 				emvATC = "";
 				emvTC = "";
@@ -483,9 +483,9 @@ namespace quavidex
 
 				items = parData.Split(new string[] { "<APPLAB>" }, StringSplitOptions.None);
 				item = items[1].Split(new string[] { "</APPLAB>" }, StringSplitOptions.None);
-				appLaB = item[0];
+				appLabel = item[0];
 				// The application label is capped at 20 characters.
-				if (appLaB.Length > 20) appLaB = appLaB.Substring(0, 20);
+				if (appLabel.Length > 20) appLabel = appLabel.Substring(0, 20);
 
 
 			}
@@ -660,9 +660,9 @@ namespace quavidex
 		{      
 			pg.CancelTrans();
 
-			if (waitform_sample1.Visible)
+			if (waitForm.Visible)
 			{
-				waitform_sample1.Info0.Text = "POSLink is Cancelling,Please wait";
+				waitForm.Info0.Text = "POSLink is Cancelling,Please wait";
 			}
 
 			process2.Abort();
@@ -688,16 +688,16 @@ namespace quavidex
 				// over the dialog from worker threads.
 				CheckForIllegalCrossThreadCalls = false;
 
-				waitform_sample1.Info0.Text = "POSLink Is Processing, Please Wait";
+				waitForm.Info0.Text = "POSLink Is Processing, Please Wait";
 
 				PaymentRequest paymentRequest = new PaymentRequest();
 
 				paymentRequest.TenderType = paymentRequest.ParseTenderType("CREDIT");
 				paymentRequest.TransType = paymentRequest.ParseTransType("SALE");
 
-				string tendertype = txtPay.Text;
+				string amountText = txtPay.Text;
 
-				if (tendertype == "")
+				if (amountText == "")
 				{
 					paymentRequest.Amount = "";
 				}
@@ -705,7 +705,7 @@ namespace quavidex
 				{
 					// Converts the entered dollars to cents as text, so "12.34" is sent as "1234".
 					// An empty amount is passed through as "".
-					double  amount = Convert.ToDouble(tendertype);
+					double  amount = Convert.ToDouble(amountText);
 					amount = amount * 100;
 					string tendamount = Convert.ToString(amount);
 					paymentRequest.Amount = tendamount;
@@ -792,22 +792,22 @@ namespace quavidex
 			{
 				CheckForIllegalCrossThreadCalls = false;
 
-				waitform_sample1.Info0.Text = "POSLink Is Processing, Please Wait";
+				waitForm.Info0.Text = "POSLink Is Processing, Please Wait";
 
 				PaymentRequest paymentRequest = new PaymentRequest();
 
 				paymentRequest.TenderType = paymentRequest.ParseTenderType("CREDIT");
 				paymentRequest.TransType = paymentRequest.ParseTransType("SALE");
 
-				string tendertype = txtPay.Text;
+				string amountText = txtPay.Text;
 
-				if (tendertype == "")
+				if (amountText == "")
 				{
 					paymentRequest.Amount = "";
 				}
 				else
 				{
-					double  amount = Convert.ToDouble(tendertype);
+					double  amount = Convert.ToDouble(amountText);
 					amount = amount * 100;
 					string tendamount = Convert.ToString(amount);
 					paymentRequest.Amount = tendamount;
