@@ -157,23 +157,6 @@ namespace quavidex
         			if (response != null && response.ResultCode != null)
         			{
         				string strResultCode = response.ResultCode;
-        				string strResultTxt = response.ResultTxt;
-        				string strRefNum = response.RefNum;
-        				string strRawResponse = response.RawResponse;
-        				string strAvsResponse = response.AvsResponse;
-        				string strCvResponse = response.CvResponse;
-        				string strTimestamp = response.Timestamp;
-        				string strHostCode = response.HostCode;
-        				string strRequestedAmount = response.RequestedAmount;
-        				string strApprovedAmount = response.ApprovedAmount;
-        				string strRemainingBalance = response.RemainingBalance;
-        				string strExtraBalance = response.ExtraBalance;
-        				string strHostResponse = response.HostResponse;
-        				string strBogusAccountNum = response.BogusAccountNum;
-        				string strCardType = response.CardType;
-        				string strMessage = response.Message;
-        				string strExtData  = response.ExtData;
-        				string strAuthCode = response.AuthCode;
         				string extData = response.ExtData;
 
 
@@ -345,12 +328,10 @@ namespace quavidex
 				string fullPath = ImagePath + "\\" + fileName;
 				string pngPath = fullPath+ ".png";
 
-				int sigResult = request.ConvertSigToPic(fullPath, "png", pngPath);
+				request.ConvertSigToPic(fullPath, "png", pngPath);
 
 				byte[] imageArray = System.IO.File.ReadAllBytes(pngPath);
-				string base64ImageRepresentation = Convert.ToBase64String(imageArray);
-
-				return base64ImageRepresentation;
+				return Convert.ToBase64String(imageArray);
 			}
 			catch (Exception e1)
 			{
@@ -364,15 +345,12 @@ namespace quavidex
 		/// </summary>
 		private string getSignatureBlob()
 		{
-			string signatureBase64 = "";
 			string sigFile = saveSignatureFile();
 
 			if (sigFile == "")
 				return "";
 
-			string blob = getBase64FromFile(sigFile);
-
-			return blob;
+			return getBase64FromFile(sigFile);
 		}
 
 		/// <summary>
@@ -626,13 +604,13 @@ namespace quavidex
 				FirstKeyAfterChange = false;
 			}
 		    
-		    if (txtPay.Text.ToString().Length == 1)
+		    if (txtPay.Text.Length == 1)
 		    {
 		        this.txtPay.Text = "";
 		    }
-			else if (txtPay.Text.ToString().Length > 0)
+			else if (txtPay.Text.Length > 0)
 			{
-				txtPay.Text = txtPay.Text.ToString().Substring(0, txtPay.Text.Length - 1);
+				txtPay.Text = txtPay.Text.Substring(0, txtPay.Text.Length - 1);
 			}
 		}
 
@@ -705,10 +683,7 @@ namespace quavidex
 				{
 					// Converts the entered dollars to cents as text, so "12.34" is sent as "1234".
 					// An empty amount is passed through as "".
-					double  amount = Convert.ToDouble(amountText);
-					amount = amount * 100;
-					string tendamount = Convert.ToString(amount);
-					paymentRequest.Amount = tendamount;
+					paymentRequest.Amount = Convert.ToString(Convert.ToDouble(amountText) * 100);
 				}
 
 				paymentRequest.OrigRefNum = "";
@@ -732,13 +707,11 @@ namespace quavidex
 
 				// Two threads start: Run1 carries out the sale, and Run2 shows status prompts
 				// until Run1 aborts it.
-				ThreadStart ts = new ThreadStart(Run1);
-				Thread ct = new Thread(ts);
+				Thread ct = new Thread(Run1);
 				ct.IsBackground = true;
 				ct.Start();
 
-				ThreadStart ts2 = new ThreadStart(Run2);
-				process2 = new Thread(ts2);
+				process2 = new Thread(Run2);
 				process2.IsBackground = true;
 				process2.Start();
 			}
@@ -807,10 +780,7 @@ namespace quavidex
 				}
 				else
 				{
-					double  amount = Convert.ToDouble(amountText);
-					amount = amount * 100;
-					string tendamount = Convert.ToString(amount);
-					paymentRequest.Amount = tendamount;
+					paymentRequest.Amount = Convert.ToString(Convert.ToDouble(amountText) * 100);
 				}
 
 				paymentRequest.OrigRefNum = "";
@@ -831,13 +801,11 @@ namespace quavidex
 
 				pg.PaymentRequest = paymentRequest;
 
-				ThreadStart ts = new ThreadStart(Run1);
-				Thread ct = new Thread(ts);
+				Thread ct = new Thread(Run1);
 				ct.IsBackground = true;
 				ct.Start();
 
-				ThreadStart ts2 = new ThreadStart(Run2);
-				process2 = new Thread(ts2);
+				process2 = new Thread(Run2);
 				process2.IsBackground = true;
 				process2.Start();
 			}
